@@ -25,11 +25,11 @@ public class AsteroidMovement : MonoBehaviour
     {
         if (General.getLevel() == 1)
         {
-            transform.Translate(0, 0, (0.01f + (General.getScore() / 2000f)), Space.World);
+            transform.Translate(0, 0, (0.01f + (General.getScore() / 2000f)), Space.Self);
         }
         else
         {
-            transform.Translate(0, 0, (0.01f), Space.World);
+            transform.Translate(0, 0, (0.01f), Space.Self);
         }
         if (transform.position.x > windowWidth + 2 || transform.position.x < -1 * windowWidth - 2 || transform.position.y > windowHeight + 2
             || transform.position.y < windowHeight * -1 - 2)

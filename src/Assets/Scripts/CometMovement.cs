@@ -19,7 +19,7 @@ public class CometMovement : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        transform.Translate(0, 0, (0.045f), Space.World);
+        transform.Translate(0, 0, (0.045f), Space.Self);
         if (transform.position.x > windowWidth + 2 || transform.position.x < -1 * windowWidth - 2 || transform.position.y > windowHeight + 2
             || transform.position.y < windowHeight * -1 - 2)
         {

@@ -31,7 +31,7 @@ public class PlayerScript : MonoBehaviour
 
     public void updateY(float newY)
     {
-        transform.Translate(0, newY, 0, Space.World);
+        transform.Translate(0, newY, 0, Space.Self);
     }
 
     public void reset()
