@@ -183,7 +183,7 @@ public class GameTests
         Assert.Equal(0, Count("Comet(Clone)") + Count("Bullet(Clone)"));
         Assert.Equal(0.075f, GameObject.Find("Water").GetComponent<waterScript>().getWaterSize(), 4);
         Assert.Equal("Planet Water Level: %2.5", Game.scoreText.text);
-        Play(124 - 9);
+        Play(124 - 9); // to frame 124: the next comet comes at frame 125
         Assert.Equal(0, Count("Comet(Clone)"));
         Play(1);
         var comet = Find("Comet(Clone)");
