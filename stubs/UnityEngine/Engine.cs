@@ -208,7 +208,12 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     var pair = (colliders[i], colliders[j]);
-                    if (Overlap(pair.Item1.transform, pair.Item2.transform) && now.Add(pair) && !touching.Contains(pair))
+                    if (!Overlap(pair.Item1.transform, pair.Item2.transform))
+                    {
+                        continue;
+                    }
+                    now.Add(pair);
+                    if (!touching.Contains(pair))
                     {
                         Collide(pair.Item1, pair.Item2);
                         Collide(pair.Item2, pair.Item1);
