@@ -207,6 +207,8 @@ public class GameTests
         Assert.Equal(0, General.getScore());
         Assert.Equal(0f, GameObject.Find("Water").GetComponent<waterScript>().getWaterSize());
         Assert.True(General.getGameStatus());
+        Play(362); // to frame 400: level 2 spawns an asteroid every 300 frames
+        Assert.Equal(1, Count("Asteroid(Clone)"));
         Asteroid(1, 0, -1);
         Play(30);
         Assert.False(General.getGameStatus());
@@ -251,5 +253,7 @@ public class GameTests
         Assert.Equal(Quaternion.identity, Find("Terraformer").rotation);
         Assert.Equal(0, Count("Asteroid(Clone)") + Count("Comet(Clone)"));
         Assert.Contains("restarted", output.ToString());
+        Play(66); // to frame 100: level 1 spawns an asteroid every 100 frames again
+        Assert.Equal(1, Count("Asteroid(Clone)"));
     }
 }

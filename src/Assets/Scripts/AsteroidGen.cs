@@ -14,7 +14,11 @@ public class AsteroidGen : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        genTime = 100;
+        // the copy on each asteroid (see AsteroidMovement) must not undo the level's spawn time
+        if (GetComponent<AsteroidMovement>() == null)
+        {
+            genTime = 100;
+        }
         time = 0;
         windowHeight = Camera.main.orthographicSize;
         windowWidth = windowHeight * Camera.main.aspect;

@@ -96,6 +96,7 @@ public class General : MonoBehaviour
         gameStatus = true;
         score = 0;
         percentComplete = 0;
+        AsteroidGen.adjustAsteroidGenTime(100);
         GameObject.Find("Planet").GetComponent<PlanetScript>().setPlanetSize(1f);
         GameObject.Find("Water").GetComponent<waterScript>().setWaterSize(0);
     }
