@@ -9,7 +9,7 @@ public class AsteroidGen : MonoBehaviour
     Quaternion rotPlaceholder = new Quaternion(0, 0, 0, 0);
     float windowWidth;
     float windowHeight;
-    int time2;
+    int bigAsteroidTime;
 
     // Use this for initialization
     void Start()
@@ -28,17 +28,17 @@ public class AsteroidGen : MonoBehaviour
     void Update()
     {
         time++;
-        time2++;
+        bigAsteroidTime++;
         if (time >= genTime && General.getGameStatus())
         {
             SpawnAsteroid(new Vector3(.5f, 0.5f, 0.5f), 1);
             time = 0;
         }
-        if (time2 >= (genTime * 2) && General.getGameStatus() && General.getLevel() == 1)
+        if (bigAsteroidTime >= (genTime * 2) && General.getGameStatus() && General.getLevel() == 1)
         {
             // generate thicc asteroid;
             SpawnAsteroid(new Vector3(0.75f, 0.75f, 0.75f), 2);
-            time2 = 0;
+            bigAsteroidTime = 0;
         }
     }
 
