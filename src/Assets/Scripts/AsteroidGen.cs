@@ -46,9 +46,9 @@ public class AsteroidGen : MonoBehaviour
     void SpawnAsteroid(Vector3 scale, int type)
     {
         // spawn
-        int num = Random.Range(1, 5);
+        int side = Random.Range(1, 5);
         float spawnPlaceholder = 0;
-        switch (num)
+        switch (side)
         {
             case 1:
                 spawnPlaceholder = Random.Range(-1 * windowWidth, windowWidth);
