@@ -29,9 +29,9 @@ public class PlayerScript : MonoBehaviour
         }
     }
 
-    public void updateY(float newY)
+    public void updateY(float update)
     {
-        transform.Translate(0, newY, 0, Space.Self);
+        transform.Translate(0, update, 0, Space.Self);
     }
 
     public void reset()
